@@ -9,8 +9,6 @@ using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 {
-    DAccess2 da = new DAccess2();
-    string usercode;
     protected void btnsave_Click(object sender, EventArgs e)
     {
         int save = 0;
@@ -46,10 +44,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         {
             ScriptManager.RegisterClientScriptBlock(this, typeof(Page), this.UniqueID, "alert('Settings Not Saved')", true);
         }
-    }
-    private static string SqlText(object input)
-    {
-        return Convert.ToString(input).Replace("'", "''");
     }
     protected void imagebtnpopLedgerclose_Click(object sender, EventArgs e)
     {

@@ -774,4 +774,127 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         catch
         { }
     }
+
+    protected void Chk_sel_CheckedChanged(object sender, EventArgs e)
+    {
+        foreach (TreeNode fieldnode in treeview_spreadfields.Nodes)
+            CheckNode(fieldnode, Chk_sel.Checked);
+    }
+    private static void CheckNode(TreeNode fieldnode, bool check)
+    {
+        fieldnode.Checked = check;
+        foreach (TreeNode child in fieldnode.ChildNodes)
+            CheckNode(child, check);
+    }
+    protected void Chk_sell_CheckedChanged(object sender, EventArgs e)
+    {
+        foreach (ListItem item in chkcollege.Items)
+            item.Selected = Chk_sell.Checked;
+    }
+    protected void chkcollegeheader_CheckedChanged(object sender, EventArgs e)
+    {
+        // With the header image the print leaves out the college fields.
+        chkcollege.Enabled = !chkcollegeheader.Checked;
+        Chk_sell.Enabled = !chkcollegeheader.Checked;
+    }
+    protected void ddlsection_SelectedIndexChanged(object sender, EventArgs e)
+    {
+        errmsg.Visible = false;
+        DataSet dsstyle = da.select_method("select " + SectionStyleColumn() + " from tbl_print_master_settings where page_name=@page and usercode=@user", PageUserParameters(), "Text");
+        string[] fontarray = dsstyle.Tables[0].Rows.Count > 0 ? Convert.ToString(dsstyle.Tables[0].Rows[0][0]).Split(',') : new string[0];
+        if (fontarray.Length == 2)
+        {
+            ddlfont.Text = fontarray[0];
+            ddlsize.Text = fontarray[1];
+        }
+        else
+        {
+            ddlfont.SelectedIndex = 0;
+            ddlsize.SelectedIndex = 0;
+        }
+    }
+    protected void btnset_Click(object sender, EventArgs e)
+    {
+        errmsg.Visible = false;
+        SavePrintSetting(SectionStyleColumn(), ddlfont.SelectedItem.Text + "," + ddlsize.SelectedItem.Text);
+    }
+    protected void btnrow_Click(object sender, EventArgs e)
+    {
+        errmsg.Visible = false;
+        if (txtnofrow.Text.Trim() == "")
+        {
+            errmsg.Visible = true;
+            errmsg.Text = "Please Enter Value";
+            return;
+        }
+        string column = ddlheader.SelectedItem.Text == "With Header" ? "with_header_no_row_pages" : "with_out_header_no_row_pages";
+        SavePrintSetting(column, Convert.ToInt32(txtnofrow.Text.Trim()));
+    }
+    protected void btnimagesave_Click(object sender, EventArgs e)
+    {
+        errmsg.Visible = false;
+        if (!Fpimage.HasFile)
+        {
+            errmsg.Visible = true;
+            errmsg.Text = "Please Select The Image";
+            return;
+        }
+        Hashtable hat = new Hashtable();
+        hat.Add("college", Convert.ToInt32(collegecode));
+        hat.Add("image", Fpimage.FileBytes);
+        da.insert_method("if exists(select * from tbl_notification where viewrs='Printmaster' and College_Code=@college) update tbl_notification set fileupload=@image where viewrs='Printmaster' and College_Code=@college else insert into tbl_notification (viewrs,College_Code,fileupload) values ('Printmaster',@college,@image)", hat, "Text");
+        // The print reads the image from the table only when its file copy is missing.
+        System.IO.File.Delete(Server.MapPath("~/college/printheader" + collegecode + ".jpeg"));
+        ScriptManager.RegisterClientScriptBlock(this, typeof(Page), this.UniqueID, "alert('Image Saved')", true);
+    }
+    protected void btnreset_Click(object sender, EventArgs e)
+    {
+        Hashtable hat = PageUserParameters();
+        hat.Add("username", usercode);
+        da.insert_method("delete from tbl_print_master_settings where page_name=@page and usercode=@user", hat, "Text");
+        da.insert_method("delete from tbl_print where page_name=@page and username=@username", hat, "Text");
+        ResetInputs(pnlforlistbox);
+        chkcollegeheader_CheckedChanged(sender, e);
+        loadspreaddetails((GridView)Session["grid"], Convert.ToString(Session["Pagename"]), Convert.ToString(Session["Degree"]), 0, Convert.ToString(Session["user_code"]));
+    }
+    private static void ResetInputs(Control parent)
+    {
+        foreach (Control child in parent.Controls)
+        {
+            if (child is TextBox)
+                ((TextBox)child).Text = "";
+            else if (child is CheckBox)
+                ((CheckBox)child).Checked = false;
+            else if (child is ListControl)
+                ((ListControl)child).ClearSelection();
+            ResetInputs(child);
+        }
+    }
+    protected void GridView1_DataBound(object sender, EventArgs e)
+    {
+    }
+    private string SectionStyleColumn()
+    {
+        if (ddlsection.SelectedItem.Text == "Body")
+            return "Body_Style";
+        if (ddlsection.SelectedItem.Text == "Footer")
+            return "Foot_Style";
+        return "Head_Style";
+    }
+    private Hashtable PageUserParameters()
+    {
+        Hashtable hat = new Hashtable();
+        hat.Add("page", Convert.ToString(Session["Pagename"]));
+        hat.Add("user", Convert.ToString(Session["user_code"]));
+        return hat;
+    }
+    /// <summary>
+    /// Saves one column of this page and user's print settings, adding their row when it is missing.
+    /// </summary>
+    private void SavePrintSetting(string column, object value)
+    {
+        Hashtable hat = PageUserParameters();
+        hat.Add("value", value);
+        da.insert_method("if exists(select * from tbl_print_master_settings where page_name=@page and usercode=@user) update tbl_print_master_settings set " + column + "=@value where page_name=@page and usercode=@user else insert into tbl_print_master_settings (page_name,usercode," + column + ") values (@page,@user,@value)", hat, "Text");
+    }
 }

@@ -16,7 +16,6 @@ using System.Data.SqlClient;
 using Gios.Pdf;
 using System.Text;
 using System.Web.UI;
-using DravanoDataAccess;
 
 public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 {

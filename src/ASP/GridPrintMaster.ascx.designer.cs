@@ -10,7 +10,7 @@ namespace ASP {
     /// <summary>
     /// usercontrols_gridprintmaster_ascx 的控件声明。
     /// </summary>
-    public class usercontrols_gridprintmaster_ascx : Usercontrols_PrintMaster {
+    public class usercontrols_gridprintmaster_ascx : Usercontrols_NewPrintMaster {
         
         private const string LayoutFont = "Book Antoqua";
         
@@ -77,7 +77,12 @@ namespace ASP {
             Prepare(printheader, "printheader");
             printheader.Attributes["Style"] = "top: 1px; left: 1px; position: absolute;\r\n            height: 1px; width: 1px;";
             Append(parser, printheader, "\r\n        ");
-            Append(parser, BuildListPanel(), "\r\n    ");
+            Append(parser, BuildListPanel(), "\r\n        ");
+            contentDiv = new HtmlGenericControl("div");
+            contentDiv.ID = "contentDiv";
+            contentDiv.Visible = false;
+            contentDiv.Style["display"] = "none";
+            Append(parser, contentDiv, "\r\n    ");
         }
         
         private Panel BuildListPanel() {
@@ -162,8 +167,77 @@ namespace ASP {
             chkSetCommPrint.Checked = false;
             chkSetCommPrint.Font.Bold = true;
             chkSetCommPrint.Attributes["Style"] = "top: 790px; left: 470px; position: absolute;";
-            Append(parser, chkSetCommPrint, "\r\n            <br />\r\n        ");
+            Append(parser, chkSetCommPrint, PanelBreak);
+            btnsavesize = CreateButton("btnsavesize", "Column Size", "top: 820px;\r\n                left: 250px; position: absolute;", btnsavesize_Click);
+            Append(parser, btnsavesize, PanelBreak);
+            Append(parser, BuildSizePopup(), "\r\n            <br />\r\n        ");
             return pnlforlistbox;
+        }
+        
+        private HtmlGenericControl BuildSizePopup() {
+            div_HeaderLed = new HtmlGenericControl("div");
+            div_HeaderLed.ID = "div_HeaderLed";
+            div_HeaderLed.Visible = false;
+            div_HeaderLed.Attributes["Style"] = "top: 60px; left: 40px; width: 570px; position: absolute;\r\n                background-color: White; border: 2px solid black; padding: 10px; z-index: 1000;";
+            imagebtnpopLedgerclose = Prepare(new ImageButton(), "imagebtnpopLedgerclose");
+            imagebtnpopLedgerclose.ImageUrl = "~/images/close.png";
+            imagebtnpopLedgerclose.AlternateText = "Close";
+            imagebtnpopLedgerclose.Width = Unit.Pixel(30);
+            imagebtnpopLedgerclose.Height = Unit.Pixel(30);
+            imagebtnpopLedgerclose.Attributes["Style"] = "top: 2px; right: 2px; position: absolute;";
+            imagebtnpopLedgerclose.Click += imagebtnpopLedgerclose_Click;
+            
+            grid_Fields = Prepare(new GridView(), "grid_Fields");
+            grid_Fields.HeaderStyle.BackColor = System.Drawing.Color.FromArgb(58, 192, 242);
+            grid_Fields.HeaderStyle.ForeColor = System.Drawing.Color.White;
+            grid_Fields.AutoGenerateColumns = false;
+            grid_Fields.Columns.Add(CreateTemplateColumn("Fields", BuildFieldNameCell));
+            grid_Fields.Columns.Add(CreateTemplateColumn("Edit Text", container => BuildSizeTextBox(container, "txt_Edit", 150)));
+            grid_Fields.Columns.Add(CreateTemplateColumn("Size", container => BuildSizeTextBox(container, "txt_Size", 50)));
+            grid_Fields.Columns.Add(CreateTemplateColumn("Header Align", container => BuildAlignList(container, "ddlHeader")));
+            grid_Fields.Columns.Add(CreateTemplateColumn("Value Align", container => BuildAlignList(container, "ddlValue")));
+            grid_Fields.DataBound += gdSetting_OnDataBound;
+            
+            txt_ReportName = CreateTextBox("txt_ReportName", "width: 250px;");
+            btnsave = CreateButton("btnsave", "Save", "", btnsave_Click);
+            
+            IParserAccessor parser = div_HeaderLed;
+            AddText(parser, DivBreak);
+            Append(parser, imagebtnpopLedgerclose, DivBreak);
+            Append(parser, grid_Fields, DivBreak + "<br />Report Name&nbsp;");
+            Append(parser, txt_ReportName, "&nbsp;");
+            Append(parser, btnsave, PanelBreak);
+            return div_HeaderLed;
+        }
+        
+        private void BuildFieldNameCell(Control container) {
+            Label fieldLabel = new Label();
+            fieldLabel.TemplateControl = this;
+            Prepare(fieldLabel, "lbl_fields");
+            fieldLabel.DataBinding += (sender, e) => fieldLabel.Text = Convert.ToString(Eval("Fields"), CultureInfo.CurrentCulture);
+            Append(container, fieldLabel, FieldBreak);
+        }
+        
+        private void BuildSizeTextBox(Control container, string id, int width) {
+            TextBox textBox = new TextBox();
+            textBox.TemplateControl = this;
+            Prepare(textBox, id);
+            textBox.Width = Unit.Pixel(width);
+            Append(container, textBox, FieldBreak);
+        }
+        
+        private void BuildAlignList(Control container, string id) {
+            DropDownList alignList = new DropDownList();
+            alignList.TemplateControl = this;
+            Prepare(alignList, id);
+            Append(container, alignList, FieldBreak);
+        }
+        
+        private static TemplateField CreateTemplateColumn(string headerText, BuildTemplateMethod buildCell) {
+            TemplateField column = new TemplateField();
+            column.ItemTemplate = new CompiledBindableTemplateBuilder(buildCell, null);
+            column.HeaderText = headerText;
+            return column;
         }
         
         private Panel BuildFieldPanel() {
@@ -178,6 +252,10 @@ namespace ASP {
             first_tree_panel.BorderWidth = Unit.Pixel(1);
             IParserAccessor parser = first_tree_panel;
             AddText(parser, "\r\n                \r\n              ");
+            treeview_spreadfields = Prepare(new TreeView(), "treeview_spreadfields");
+            ApplyLayoutFont(treeview_spreadfields);
+            treeview_spreadfields.ForeColor = System.Drawing.Color.Black;
+            Append(parser, treeview_spreadfields, "\r\n              ");
             Append(parser, BuildFieldGrid(), "\r\n                <br />\r\n            ");
             return first_tree_panel;
         }
