@@ -696,6 +696,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 
             }
         }
+        // The grid is kept in the session for later postbacks, and for the print below.
+        Session["grid"] = fpspreadsample;
         if (print != 0)
         {
             // The colour setting counts as on for "1" or "true" in any case. It is applied before
@@ -707,8 +709,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         {
             chkcolour.Checked = !String.IsNullOrEmpty(settingcolor) && (settingcolor.Trim() == "1" || settingcolor.Trim().ToLower() == "true");
         }
-        // The grid is kept in the session for later postbacks.
-        Session["grid"] = fpspreadsample;
     }
     protected void btnsavesize_Click(object sender, EventArgs e)
     {

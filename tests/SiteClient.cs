@@ -48,8 +48,9 @@ namespace Enterprise.Tests
 
         public SiteClient Tick(string name, bool ticked)
         {
+            Match box = Regex.Match(Html, "<input[^>]*name=\"" + Regex.Escape(Name(name)) + "\"[^>]*>");
             if (ticked)
-                fields[Name(name)] = "on";
+                fields[Name(name)] = Attribute(box.Value, "value") ?? "on";
             else
                 fields.Remove(Name(name));
             return this;
@@ -62,21 +63,30 @@ namespace Enterprise.Tests
         }
 
         /// <summary>Ticks the tree's node with this text (a sub-header as "Parent/Child").</summary>
-        public SiteClient TickNode(string path)
+        public SiteClient TickNode(string path, bool ticked = true)
         {
-            Match node = TreeNodes().First(m => m.Groups["path"].Value == path);
-            return Tick(node.Groups["box"].Value, true);
+            return Tick(TreeNodes()[path], ticked);
         }
 
         /// <summary>Node paths of the field tree, each with whether its box is ticked.</summary>
         public Dictionary<string, bool> Tree()
         {
-            return TreeNodes().ToDictionary(m => m.Groups["path"].Value, m => fields.ContainsKey(m.Groups["box"].Value));
+            return TreeNodes().ToDictionary(node => node.Key, node => fields.ContainsKey(node.Value));
         }
 
-        private IEnumerable<Match> TreeNodes()
+        /// <summary>The tree's check boxes by node path; the box's name ends with the node's index path, as "2_0".</summary>
+        private Dictionary<string, string> TreeNodes()
         {
-            return Regex.Matches(Html, "<input type=\"checkbox\" name=\"(?<box>[^\"]*treeview_spreadfields[^\"]*)\"[^>]*>.*?title=\"(?<path>[^\"]*)\"", RegexOptions.Singleline).Cast<Match>();
+            Dictionary<string, string> texts = new Dictionary<string, string>();
+            Dictionary<string, string> boxes = new Dictionary<string, string>();
+            foreach (Match node in Regex.Matches(Html, "<input name=\"(?<box>[^\"]*treeview_spreadfields_cs_(?<index>[0-9_]+))\"[^>]*>\\s*<a [^>]*>(?<text>[^<]*)</a>"))
+            {
+                string index = node.Groups["index"].Value;
+                int parent = index.LastIndexOf('_');
+                texts[index] = (parent < 0 ? "" : texts[index.Substring(0, parent)] + "/") + node.Groups["text"].Value;
+                boxes[texts[index]] = node.Groups["box"].Value;
+            }
+            return boxes;
         }
 
         public SiteClient Click(string button)
@@ -113,6 +123,13 @@ namespace Enterprise.Tests
             posted["__EVENTTARGET"] = Name(name);
             posted["__EVENTARGUMENT"] = "";
             return Send(url, posted);
+        }
+
+        /// <summary>The texts of a drop-down list's options.</summary>
+        public List<string> Options(string name)
+        {
+            Match select = Regex.Match(Html, "<select[^>]*name=\"" + Regex.Escape(Name(name)) + "\"[^>]*>(.*?)</select>", RegexOptions.Singleline);
+            return Regex.Matches(select.Groups[1].Value, "<option[^>]*>([^<]*)</option>").Cast<Match>().Select(o => HttpUtility.HtmlDecode(o.Groups[1].Value)).ToList();
         }
 
         /// <summary>The inner HTML the print wrote into contentDiv.</summary>

@@ -33,6 +33,9 @@ start_database() {
             -o "-p $PGPORT -k $RUN -c listen_addresses=127.0.0.1" start >/dev/null
     fi
     local psql="psql -h 127.0.0.1 -p $PGPORT -U postgres -v ON_ERROR_STOP=1 -q"
+    if [ "$1" = fresh ]; then
+        $psql -c "drop database if exists enterprise"
+    fi
     if [ -z "$($psql -tAc "select 1 from pg_database where datname='enterprise'")" ]; then
         $psql -c "create database enterprise"
         $psql -d enterprise -f "$ROOT/src/App_Data/schema.sql"
@@ -42,7 +45,7 @@ start_database() {
 start() {
     dotnet build "$ROOT/src/Enterprise.csproj" -nologo -v q
     stop
-    start_database
+    start_database "$1"
     mkdir -p "$ROOT/src/college"
     nohup fastcgi-mono-server4 /applications=/:"$ROOT/src/" /socket=tcp:127.0.0.1:$FCGI_PORT \
         >"$RUN/fastcgi.log" 2>&1 &
@@ -81,10 +84,13 @@ case "$1" in
     start) start ;;
     stop) stop all ;;
     test)
-        start
+        start fresh
         dotnet build "$ROOT/tests/Enterprise.Tests.csproj" -nologo -v q
-        RUNNER=$(ls ~/.nuget/packages/nunit.consolerunner/*/tools/nunit3-console.exe | tail -1)
-        ENTERPRISE_URL="$URL" mono "$RUNNER" "$ROOT/tests/bin/Enterprise.Tests.dll" --noresult
+        RUNNER=$(ls ~/.nuget/packages/nunit.consolerunner/*/tools/nunit3-console.exe | sort -V | tail -1)
+        status=0
+        ENTERPRISE_URL="$URL" mono "$RUNNER" "$ROOT/tests/bin/Enterprise.Tests.dll" --noresult || status=$?
+        stop all
+        exit $status
         ;;
     *) echo "usage: $0 start|stop|test" >&2; exit 2 ;;
 esac

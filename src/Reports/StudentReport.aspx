@@ -10,7 +10,7 @@
         <asp:ScriptManager ID="ScriptManager1" runat="server" />
         <h3>Student Mark Report</h3>
         <uc:usercontrols_commonfilter_ascx ID="Filter" runat="server" />
-        <asp:GridView ID="gridReport" runat="server" ShowHeader="false" EnableViewState="false" />
+        <asp:GridView ID="gridReport" runat="server" EnableViewState="false" />
         <asp:Button ID="btnPrintSettings" runat="server" Text="Print Settings" OnClick="btnPrintSettings_Click" />
         <asp:Button ID="btnDirectPrint" runat="server" Text="Direct Print" OnClick="btnDirectPrint_Click" />
         <uc:usercontrols_gridprintmaster_ascx ID="PrintMaster" runat="server" />

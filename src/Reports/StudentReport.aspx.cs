@@ -30,6 +30,7 @@ public class Reports_StudentReport : System.Web.UI.Page
         report.Rows.Add("105", "Ezhil", "18", "22", "Fail");
         gridReport.DataSource = report;
         gridReport.DataBind();
+        gridReport.HeaderRow.Visible = false;
         foreach (int column in new[] { 0, 1, 4 })
         {
             gridReport.Rows[0].Cells[column].RowSpan = 2;
@@ -38,7 +39,10 @@ public class Reports_StudentReport : System.Web.UI.Page
         gridReport.Rows[0].Cells[2].ColumnSpan = 2;
         gridReport.Rows[0].Cells[3].Visible = false;
         if (!IsPostBack)
+        {
             Filter.loadfilterdetails(gridReport);
+            PrintMaster.FindControl("pnlforlistbox").Visible = false;
+        }
     }
 
     protected void btnPrintSettings_Click(object sender, EventArgs e)
