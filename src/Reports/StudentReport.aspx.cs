@@ -30,7 +30,7 @@ public class Reports_StudentReport : System.Web.UI.Page
         report.Rows.Add("105", "Ezhil", "18", "22", "Fail");
         gridReport.DataSource = report;
         gridReport.DataBind();
-        gridReport.HeaderRow.Visible = false;
+        gridReport.ShowHeader = false;
         foreach (int column in new[] { 0, 1, 4 })
         {
             gridReport.Rows[0].Cells[column].RowSpan = 2;
