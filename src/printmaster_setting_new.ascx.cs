@@ -3124,7 +3124,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                 }
                 else
                 {
-                    div.Append("<div style='padding-left: 5px; height:auto; width: auto; >");
+                    div.Append("<div style='padding-left: 5px; height:auto; width: auto;'>");
                     div.Append("<div  style=' width: auto; height:auto;padding-top:5px; border:1px solid;text-align:right;'>" + html.ToString() + "<tr></tr></table></div><br/>");
                     div.Append("</div>");
                 }
