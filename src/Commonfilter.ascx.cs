@@ -24,7 +24,7 @@ public class Usercontrols_Commonfilter : System.Web.UI.UserControl
     {
         ddlheader.Items.Clear();
         ddlvalue.Items.Clear();
-        int headerrows = Math.Max(1, FpSpread.Rows[0].Cells[0].RowSpan);
+        int headerrows = HeaderRows(FpSpread);
         for (int i = 0; i < FpSpread.Rows[0].Cells.Count; i++)
         {
             TableCell cell = FpSpread.Rows[0].Cells[i];
@@ -64,7 +64,7 @@ public class Usercontrols_Commonfilter : System.Web.UI.UserControl
             return;
         int column = Convert.ToInt32(ddlheader.SelectedValue);
         List<string> values = new List<string>();
-        for (int r = Math.Max(1, grid.Rows[0].Cells[0].RowSpan); r < grid.Rows.Count; r++)
+        for (int r = HeaderRows(grid); r < grid.Rows.Count; r++)
         {
             TableCell cell = grid.Rows[r].Cells[column];
             if (HasText(cell) && !values.Contains(cell.Text))
@@ -72,6 +72,14 @@ public class Usercontrols_Commonfilter : System.Web.UI.UserControl
         }
         foreach (string value in values)
             ddlvalue.Items.Add(value);
+    }
+
+    /// <summary>
+    /// The number of header rows: the first cell's row span, at least one.
+    /// </summary>
+    private static int HeaderRows(GridView grid)
+    {
+        return Math.Max(1, grid.Rows[0].Cells[0].RowSpan);
     }
 
     private static bool HasText(TableCell cell)
