@@ -930,7 +930,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     string headerInfo2Str = "";
                                                     if (headerInfo2.GetUpperBound(0) > 0)
                                                     {
-                                                        for (int strHead2 = 0; strHead2 < headerInfo2.GetUpperBound(0); strHead2++)
+                                                        for (int strHead2 = 0; strHead2 <= headerInfo2.GetUpperBound(0); strHead2++)
                                                         {
                                                             string strHeadInfo2 = headerInfo2[strHead2].ToString();
                                                             if (strHeadInfo2.Trim() != "")
@@ -2069,7 +2069,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                         for (int strHead6f = 0; strHead6f <= headerInfo6f.GetUpperBound(0); strHead6f++)
                                         {
                                             string[] headerInfo7f = headerInfo6f[strHead6f].Split('!');
-                                            html.Append("<table class='bottomright' align='right' style='margin-top: 120px;margin-right: 241px;'><tr><td align='right'>" + headerInfo7f[strHead6f] + "</td></tr></table>");
+                                            html.Append("<table class='bottomright' align='right' style='margin-top: 120px;margin-right: 241px;'><tr><td align='right'>" + headerInfo7f[0] + "</td></tr></table>");
                                         }
                                     }
                                 }

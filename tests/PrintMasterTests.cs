@@ -61,19 +61,20 @@ namespace Enterprise.Tests
         [Test]
         public void Print_WritesChosenColumnsWithCollegeHeaderAndSavesSettings()
         {
-            SiteClient site = OpenPrintSettings().TickNode("Roll No").TickNode("Marks").Tick("chkcollege$0", true);
+            SiteClient site = OpenPrintSettings().TickNode("Roll No").TickNode("Marks").Tick("chkcollege$0", true).Tick("chkcollege$2", true);
 
             site.Click("btnprint");
 
             string printed = site.PrintedHtml();
             StringAssert.Contains("Sample College of Engineering", printed);
+            StringAssert.Contains("Approved by AICTE, Affiliated to Sample University", printed);
             StringAssert.Contains("Student Mark Report", printed);
             foreach (string text in new[] { ">Roll No<", ">Marks<", ">Internal<", ">External<", ">101<", ">45<" })
                 StringAssert.Contains(text, printed);
             StringAssert.DoesNotContain("Anitha", printed);
             StringAssert.Contains("PrintDiv();", site.Html);
             Assert.AreEqual("Roll No#Marks^Internal#Marks^External", Setting("print_fields"));
-            Assert.AreEqual("College Name", Setting("college_details"));
+            Assert.AreEqual("College Name#Affliated By", Setting("college_details"));
             Assert.AreEqual("False", Setting("isColor"));
             Assert.AreEqual("All Pages", Setting("header_level"));
             Assert.AreEqual("0", Lock());
@@ -130,13 +131,15 @@ namespace Enterprise.Tests
         [Test]
         public void AdditionalFooter_IsSavedByRowsAndCellsAndPrinted()
         {
-            SiteClient site = OpenPrintSettings().Set("txtrow", "1").Set("txtcolumn", "2").Change("ddladd", "Footer");
-            site.Set("txtDynamic0", "Principal").Set("txtDynamic1", "Dean").Click("btnok");
+            SiteClient site = OpenPrintSettings().Set("txtrow", "2").Set("txtcolumn", "1").Change("ddladd", "Footer");
+            site.Set("ctl02$txtDynamic0", "Advisor").Set("ctl03$txtDynamic0", "Principal").Click("btnok");
 
-            Assert.AreEqual("Principal!Principal^Dean!Dean", Setting("footer"));
+            Assert.AreEqual("Advisor^Advisor^Principal^Principal", Setting("footer"));
             site.TickNode("Roll No").Click("btnprint");
+            StringAssert.Contains(">101<", site.PrintedHtml());
+            StringAssert.Contains(">Advisor<", site.PrintedHtml());
             StringAssert.Contains(">Principal<", site.PrintedHtml());
-            StringAssert.Contains(">Dean<", site.PrintedHtml());
+            Assert.AreEqual("Roll No", Setting("print_fields"));
         }
 
         [Test]
