@@ -18,7 +18,7 @@ public class Usercontrols_Commonfilter : System.Web.UI.UserControl
     /// <summary>
     /// Lists the grid's header texts in ddlheader, each with its column index as value, and keeps the
     /// grid in the session for later postbacks. As in the print master, the first cell's row span
-    /// is the number of header rows; a spanned header lists its sub-headers instead.
+    /// is the number of header rows; a spanned header lists its lowest sub-headers instead.
     /// </summary>
     public void loadfilterdetails(GridView FpSpread)
     {
@@ -42,7 +42,7 @@ public class Usercontrols_Commonfilter : System.Web.UI.UserControl
                     for (int r = 1; r < headerrows; r++)
                     {
                         TableCell subcell = FpSpread.Rows[r].Cells[j];
-                        if (subcell.Visible && HasText(subcell))
+                        if (subcell.Visible && HasText(subcell) && r + Math.Max(1, subcell.RowSpan) >= headerrows)
                             ddlheader.Items.Add(new ListItem(subcell.Text, j.ToString()));
                     }
                 }

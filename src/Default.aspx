@@ -6,7 +6,7 @@
         Session["collegecode"] = "1";
         Session["usercode"] = "admin";
         Session["group_code"] = "1";
-        Session["column_header_row_count"] = "2";
+        Session["column_header_row_count"] = "3";
         Session["Module"] = "Reports";
         Response.Redirect("~/Reports/StudentReport.aspx");
     }

@@ -34,9 +34,9 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
             query = query + "update tbl_print set columnname='" + column + "',size='" + SqlText(size) + "',headalign='" + SqlText(head) + "',valuealign='" + SqlText(value) + "',edittext='" + SqlText(edittext) + "',reportname='" + SqlText(reportname) + "' ";
             query = query + " where page_name='" + pagename + "' and username='" + user + "' and columnname='" + column + "'";
             query = query + " else insert into tbl_print(page_name,username,columnname,size,headalign,valuealign,edittext,reportname)values('" + pagename + "','" + user + "','" + column + "','" + SqlText(size) + "','" + SqlText(head) + "','" + SqlText(value) + "','" + SqlText(edittext) + "','" + SqlText(reportname) + "')";
-            save = da.update_method_wo_parameter(query, "Text");
+            save += da.update_method_wo_parameter(query, "Text");
         }
-        if (save == 1)
+        if (save > 0 && save == grid_Fields.Rows.Count)
         {
             ScriptManager.RegisterClientScriptBlock(this, typeof(Page), this.UniqueID, "alert('Settings Saved')", true);
         }

@@ -15,8 +15,8 @@ using System.Linq;
 
 public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 {
-    static TreeNode node = null;
-    static TreeNode childnode = null;
+    TreeNode node = null;
+    TreeNode childnode = null;
     public GridView fpspreadsample = new GridView();
 
     bool setsetting = false;
@@ -92,14 +92,19 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
     protected void ddladd_SelectedIndexChanged(object sender, EventArgs e)
     {
         errmsg.Visible = false;
+        // As in btnok_Click, both counts must be given before the grid is laid out.
+        if (txtcolumn.Text.Trim() == "" || txtrow.Text.Trim() == "")
+        {
+            errmsg.Visible = true;
+            errmsg.Text = "Please Enter Value";
+            return;
+        }
         FpFooter.Enabled = true;
         btnok.Enabled = true;
         if (ddladd.SelectedItem.ToString() == "Header")
         {
             FpFooter.Columns.Clear();
             DataTable dtDynamicColumn = new DataTable();
-            // The counts are parsed with Convert.ToInt32, which throws on non-numeric text. This
-            // handler has no emptiness check like the one in btnok_Click.
             int count = Convert.ToInt32(txtcolumn.Text.Trim());
             int rowCount = Convert.ToInt32(txtrow.Text.Trim());
             for (int i = 0; i < count; i++)
@@ -170,27 +175,21 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         // is saved. Otherwise only the error label is shown and the grid stays editable.
         if (txtcolumn.Text != "" && txtrow.Text != "" && txtcolumn.Text.Trim() != "0" && txtrow.Text.Trim() != "0")
         {
-            // Every posted field whose key contains "txtDynamic" is read. Each one is written once
-            // per grid row and once per header cell, so the same value fills the whole row. For
-            // example, 2 posted boxes and 3 rows give 6 row groups.
+            // Every posted field whose key contains "txtDynamic" is read. The boxes are posted row
+            // by row, so each header cell count of them makes one row of the grid.
             List<string> textBoxesValue = Request.Form.AllKeys.Where(k => k.Contains("txtDynamic")).ToList();
             for (int i = 0; i < textBoxesValue.Count; i++)
             {
                 string textBoxValue = Request.Form[textBoxesValue[i]];
-                for (int r = 0; r < FpFooter.Rows.Count; r++)
-                {
-                    // Rows are joined with '^' and cells within a row with '!'. The stored header,
-                    // footer or ISO code string is parsed by those two separators.
-                    if (headerFooter != "")
-                        headerFooter += "^";
-                    for (int index = 0; index < FpFooter.HeaderRow.Cells.Count; index++)
-                    {
-                        if (index == 0)
-                            headerFooter += textBoxValue;
-                        else
-                            headerFooter += "!" + textBoxValue;
-                    }
-                }
+                int index = i % FpFooter.HeaderRow.Cells.Count;
+                // Rows are joined with '^' and cells within a row with '!'. The stored header,
+                // footer or ISO code string is parsed by those two separators.
+                if (index == 0 && headerFooter != "")
+                    headerFooter += "^";
+                if (index == 0)
+                    headerFooter += textBoxValue;
+                else
+                    headerFooter += "!" + textBoxValue;
             }
 
             string addType = ddladd.SelectedItem.ToString();
@@ -331,7 +330,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         {
             if (fpspreadsample.Rows[0].Cells[i].Visible == true)
             {
-
+                maincolumnspan = 0;
                 // Cells that are empty or hold only "&nbsp;" do not become tree nodes.
                 if (fpspreadsample.Rows[0].Cells[i].Text != "" && fpspreadsample.Rows[0].Cells[i].Text != "&nbsp;")
                 {
@@ -403,18 +402,18 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     settingnode.ShowCheckBox = true;
 
                                                     childnode.ChildNodes.Add(settingnode);
-                                                    // Jumps past the columns the grandchild spans. The
-                                                    // loop's own k1++ then adds one more.
-                                                    k1 = k1 + subcolumnspan2;
+                                                    // Jumps past the columns the grandchild spans, less
+                                                    // the one the loop's own k1++ adds.
+                                                    k1 = k1 + Math.Max(subcolumnspan2, 1) - 1;
                                                 }
                                             }
                                             settingflag = true;
                                         }
                                     }
-
-
-
-
+                                    // The rows below this sub-header and the columns it spans
+                                    // hold its own sub-headers, not more of the parent's.
+                                    j = j + Math.Max(subcolumnspan, 1) - 1;
+                                    break;
                                 }
 
                             }
@@ -479,11 +478,10 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                             if (usercode.Split('@')[1] == treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].ChildNodes[chengechildcheck].Text)
                                             {
                                                 treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].ChildNodes[chengechildcheck].Checked = true;
-                                                chengesetcountcount++;
                                             }
                                         }
-                                        // The count is not reset between children of the same
-                                        // parent, so it keeps growing across them.
+                                        // The child is checked once all of its own grandchildren are.
+                                        chengesetcountcount = treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].ChildNodes.Cast<TreeNode>().Count(n => n.Checked);
                                         if (chengesetchildint == chengesetcountcount)
                                         {
                                             treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].Checked = true;

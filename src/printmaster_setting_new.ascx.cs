@@ -39,8 +39,14 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                 }
             }
 
-            string prt_query = "update TextValTable set TextVal='1' where TextCriteria='prtlk'";
-            da.update_method_wo_parameter(prt_query, "text");
+            // The lock is taken only while it is still free, so of two prints at once one waits.
+            string prt_query = "update TextValTable set TextVal='1' where TextCriteria='prtlk' and TextVal<>'1'";
+            if (da.update_method_wo_parameter(prt_query, "text") == 0 && !string.IsNullOrEmpty(prt_stus))
+            {
+                errmsg.Visible = true;
+                errmsg.Text = "Please Try Again Later";
+                return;
+            }
             StringBuilder html = new StringBuilder();
             string Names = "";
             string t_Names = "";
@@ -715,7 +721,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                             PdfTable txtable = document.NewTable(myHdrFont, txlspd.Tables[0].Rows.Count, 1, 3);
                                             for (int mt = 0; mt < txlspd.Tables[0].Rows.Count; mt++)
                                             {
-                                                html.Append("<tr style='font-family::Book Antiqua;font-size:18px;'><td style='align: left; width:110px;'>Affiliation No</td>");
                                                 Int32.TryParse(Convert.ToString(txlspd.Tables[0].Rows[mt]["Hdr_Font_Size"]), out hdrnamesize);
                                                 ISBOLD = Convert.ToString(txlspd.Tables[0].Rows[mt]["Is_Bold"]);
                                                 hdrname = Convert.ToString(txlspd.Tables[0].Rows[mt]["Hdr_Name"]);
@@ -753,7 +758,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                             if ((isLeftLogo.Trim().ToLower() == "true") && (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/Left_Logo(" + Convert.ToString(Session["collegecode"]) + ").jpeg"))))
                                             {
                                                 PdfImage leftlogoImg = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/Left_Logo(" + Convert.ToString(Session["collegecode"]) + ").jpeg"));
-                                                IsLeftLogoStr = "<img src='../college/Left_Logo" + Convert.ToString(Session["collegecode"]) + ".jpeg?" + DateTime.Now.Ticks.ToString() + "' style='height:80px; width:80px;'/>";
+                                                IsLeftLogoStr = "<img src='../college/Left_Logo(" + Convert.ToString(Session["collegecode"]) + ").jpeg?" + DateTime.Now.Ticks.ToString() + "' style='height:80px; width:80px;'/>";
                                                 html.Append(IsLeftLogoStr);
                                                 if (pagesetupsize == "A3")
                                                 {
@@ -768,7 +773,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                             if ((isRightLogo.Trim().ToLower() == "true") && (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/Right_Logo(" + Convert.ToString(Session["collegecode"]) + ").jpeg"))))
                                             {
                                                 PdfImage Rightlogoimg1 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/Right_Logo(" + Convert.ToString(Session["collegecode"]) + ").jpeg"));
-                                                IsRightLogologoStr = "<img src='../college/Right_Logo" + Convert.ToString(Session["collegecode"]) + ".jpeg?" + DateTime.Now.Ticks.ToString() + "' style='height:80px; width:80px;'/>";
+                                                IsRightLogologoStr = "<img src='../college/Right_Logo(" + Convert.ToString(Session["collegecode"]) + ").jpeg?" + DateTime.Now.Ticks.ToString() + "' style='height:80px; width:80px;'/>";
                                                 html.Append(IsRightLogologoStr);
                                                 if (pagesetupsize == "A3")
                                                 {
@@ -829,7 +834,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     }
                                                     else if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/Left_Logo(" + System.Convert.ToString(Session["collegecode"]) + ").jpg")))
                                                     {
-                                                        if ((pagesetupsize == "A3") || (pagesetupsize == "A3"))
+                                                        if ((pagesetupsize == "A4") || (pagesetupsize == "A3"))
                                                         {
                                                             html.Append("<td rowspan='4' width='100'><img src='../college/Left_Logo(" + Convert.ToString(Session["collegecode"]) + ").jpg' alt=''  style='height: 100px; width: 80px; margin-top: -122px;margin-left: -882px;margin-right: -121px;'/></td></tr>");
                                                         }
@@ -1171,6 +1176,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     System.Drawing.Image image1 = img1.GetThumbnailImage(2630, 270, null, IntPtr.Zero);
                                                     if (!File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"../college/printheader" + Session["collegecode"].ToString() + ".jpeg")))
                                                         image1.Save(System.Web.HttpContext.Current.Server.MapPath(@"../college/printheader" + Session["collegecode"].ToString() + ".jpeg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                                                    image1.Dispose();
+                                                    img1.Dispose();
                                                 }
                                                 stream.Dispose();
                                                 stream.Close();
@@ -2064,12 +2071,12 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                 if (visitors.Trim() != "" && visitors != "0" && visitors != null)
                                 {
                                     string[] headerInfo6f = visitors.Split('^');
-                                    if (headerInfo6f.GetUpperBound(0) > 0)
+                                    if (headerInfo6f.GetUpperBound(0) >= 0)
                                     {
                                         for (int strHead6f = 0; strHead6f <= headerInfo6f.GetUpperBound(0); strHead6f++)
                                         {
                                             string[] headerInfo7f = headerInfo6f[strHead6f].Split('!');
-                                            html.Append("<table class='bottomright' align='right' style='margin-top: 120px;margin-right: 241px;'><tr><td align='right'>" + headerInfo7f[0] + "</td></tr></table>");
+                                            html.Append("<table class='bottomright' align='right' style='margin-top: 120px;margin-right: 241px;'><tr><td align='right'>" + string.Join("</td><td align='right'>", headerInfo7f) + "</td></tr></table>");
                                         }
                                     }
                                 }
@@ -3180,6 +3187,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         }
         catch (Exception ex)
         {
+            errmsg.Visible = true;
+            errmsg.Text = ex.Message;
             try
             {
                 da.update_method_wo_parameter("update TextValTable set TextVal='0' where TextCriteria='prtlk'", "text");

@@ -37,14 +37,16 @@ namespace Enterprise.Tests
         [Test]
         public void PrintSettings_ShowsHeaderTreeAndRestoresSavedChoices()
         {
-            Database.Execute("insert into tbl_print_master_settings (page_name, usercode, print_fields, college_details, header_level, footer_level, Head_Style, with_out_header_no_row_pages, page_settings, isColor) values (@p0, '', 'Roll No#Marks^Internal', 'College Name#Address', 'First Page', 'No Footer', 'Arial,12', 20, '5@1', 'True')", Page);
+            Database.Execute("insert into tbl_print_master_settings (page_name, usercode, print_fields, college_details, header_level, footer_level, Head_Style, with_out_header_no_row_pages, page_settings, isColor) values (@p0, '', 'Roll No#Marks^Internal@Test 1#Marks^Internal@Test 2#Marks^External@Theory#Marks^External@Practical', 'College Name#Address', 'First Page', 'No Footer', 'Arial,12', 20, '5@1', 'True')", Page);
             SiteClient site = SiteClient.OpenReport();
             StringAssert.DoesNotContain("pnlforlistbox", site.Html);
 
             site.Click("btnPrintSettings");
 
-            CollectionAssert.AreEqual(new[] { "Roll No", "Name", "Marks", "Marks/Internal", "Marks/External", "Result" }, site.Tree().Keys);
-            CollectionAssert.AreEquivalent(new[] { "Roll No", "Marks/Internal" }, site.Tree().Where(node => node.Value).Select(node => node.Key));
+            // Three header levels, sub-headers spanning one column each, and a blank header after "Marks".
+            CollectionAssert.AreEqual(new[] { "Roll No", "Reg No", "Name", "Marks", "Marks/Internal", "Marks/Internal/Test 1", "Marks/Internal/Test 2", "Marks/External", "Marks/External/Theory", "Marks/External/Practical", "Result" }, site.Tree().Keys);
+            // Each child whose saved grandchildren are all ticked comes back ticked, and so does their parent.
+            CollectionAssert.AreEquivalent(new[] { "Roll No", "Marks", "Marks/Internal", "Marks/Internal/Test 1", "Marks/Internal/Test 2", "Marks/External", "Marks/External/Theory", "Marks/External/Practical" }, site.Tree().Where(node => node.Value).Select(node => node.Key));
             Assert.AreEqual("College Name", site.Field("chkcollege$0"));
             Assert.AreEqual("Address", site.Field("chkcollege$3"));
             Assert.IsNull(site.Field("chkcollege$1"));
@@ -69,15 +71,36 @@ namespace Enterprise.Tests
             StringAssert.Contains("Sample College of Engineering", printed);
             StringAssert.Contains("Approved by AICTE, Affiliated to Sample University", printed);
             StringAssert.Contains("Student Mark Report", printed);
-            foreach (string text in new[] { ">Roll No<", ">Marks<", ">Internal<", ">External<", ">101<", ">45<" })
+            foreach (string text in new[] { ">Roll No<", ">Marks<", ">Internal<", ">Test 2<", ">External<", ">101<", ">45<" })
                 StringAssert.Contains(text, printed);
             StringAssert.DoesNotContain("Anitha", printed);
             StringAssert.Contains("PrintDiv();", site.Html);
-            Assert.AreEqual("Roll No#Marks^Internal#Marks^External", Setting("print_fields"));
+            Assert.AreEqual("Roll No#Marks^Internal@Test 1#Marks^Internal@Test 2#Marks^External@Theory#Marks^External@Practical", Setting("print_fields"));
             Assert.AreEqual("College Name#Affliated By", Setting("college_details"));
             Assert.AreEqual("False", Setting("isColor"));
             Assert.AreEqual("All Pages", Setting("header_level"));
             Assert.AreEqual("0", Lock());
+        }
+
+        [Test]
+        public void Print_WithCommonHeader_PrintsItsLinesAndLeftLogo()
+        {
+            Database.Execute("delete from Col_Hdr_Settings; insert into Col_Hdr_Settings values ('Reports', 1, 'Sample College of Engineering', 16, 'true', 'true', 'false')");
+            string logo = Path.Combine(TestContext.CurrentContext.TestDirectory, "../../src/college/Left_Logo(1).jpeg");
+            File.WriteAllBytes(logo, HeaderImage());
+            try
+            {
+                SiteClient site = OpenPrintSettings().Tick("chkSetCommPrint", true).TickNode("Roll No").Click("btnprint");
+
+                StringAssert.Contains(">Sample College of Engineering</td></tr>", site.PrintedHtml());
+                StringAssert.DoesNotContain("Affiliation No", site.PrintedHtml());
+                StringAssert.Contains("<img src='../college/Left_Logo(1).jpeg?", site.PrintedHtml());
+            }
+            finally
+            {
+                File.Delete(logo);
+                Database.Execute("delete from Col_Hdr_Settings");
+            }
         }
 
         [Test]
@@ -131,22 +154,27 @@ namespace Enterprise.Tests
         [Test]
         public void AdditionalFooter_IsSavedByRowsAndCellsAndPrinted()
         {
-            SiteClient site = OpenPrintSettings().Set("txtrow", "2").Set("txtcolumn", "1").Change("ddladd", "Footer");
-            site.Set("ctl02$txtDynamic0", "Advisor").Set("ctl03$txtDynamic0", "Principal").Click("btnok");
+            SiteClient site = OpenPrintSettings().Set("txtrow", "2").Set("txtcolumn", "2").Change("ddladd", "Footer");
+            site.Set("ctl02$txtDynamic0", "Advisor").Set("ctl02$txtDynamic1", "Dean").Set("ctl03$txtDynamic0", "Principal").Set("ctl03$txtDynamic1", "Chairman").Click("btnok");
 
-            Assert.AreEqual("Advisor^Advisor^Principal^Principal", Setting("footer"));
+            Assert.AreEqual("Advisor!Dean^Principal!Chairman", Setting("footer"));
             site.TickNode("Roll No").Click("btnprint");
             StringAssert.Contains(">101<", site.PrintedHtml());
-            StringAssert.Contains(">Advisor<", site.PrintedHtml());
-            StringAssert.Contains(">Principal<", site.PrintedHtml());
+            StringAssert.IsMatch(">Advisor<.*>Dean<.*>Principal<.*>Chairman<", site.PrintedHtml());
             Assert.AreEqual("Roll No", Setting("print_fields"));
+
+            Database.Execute("update tbl_print_master_settings set footer='Registrar'");
+            site.Click("btnprint");
+            StringAssert.Contains(">Registrar<", site.PrintedHtml());
         }
 
         [Test]
         public void AdditionalHeader_WithEmptyCount_AsksForValue()
         {
-            SiteClient site = OpenPrintSettings().Set("txtrow", "1").Set("txtcolumn", "1").Change("ddladd", "Header");
+            SiteClient site = OpenPrintSettings().Change("ddladd", "Header");
+            Assert.AreEqual("Please Enter Value", site.Label("errmsg"));
 
+            site.Set("txtrow", "1").Set("txtcolumn", "1").Change("ddladd", "Footer");
             site.Set("txtrow", "").Click("btnok");
 
             Assert.AreEqual("Please Enter Value", site.Label("errmsg"));
@@ -173,16 +201,16 @@ namespace Enterprise.Tests
             StringAssert.Contains(">Roll No</span>", site.Html);
             StringAssert.Contains(">Name</span>", site.Html);
 
-            site.Set("txt_Edit", "Reg No").Set("txt_Size", "20").Set("txt_ReportName", "Marks Report").Click("btnsave");
+            site.Set("txt_Edit", "Roll Number").Set("txt_Size", "20").Set("txt_ReportName", "Marks Report").Click("btnsave");
             StringAssert.Contains("alert('Settings Saved')", site.Html);
             site.Click("btnsave");
 
             Assert.AreEqual(2L, Database.Scalar("select count(*) from tbl_print where page_name=@p0 and username='admin'", Page));
-            Assert.AreEqual("Reg No", Database.Scalar("select edittext from tbl_print where columnname='Roll No'"));
+            Assert.AreEqual("Roll Number", Database.Scalar("select edittext from tbl_print where columnname='Roll No'"));
             site.ClickImage("imagebtnpopLedgerclose");
             StringAssert.DoesNotContain("div_HeaderLed", site.Html);
             site.Click("btnprint");
-            StringAssert.Contains(">Reg No<", site.PrintedHtml());
+            StringAssert.Contains(">Roll Number<", site.PrintedHtml());
         }
 
         [Test]
