@@ -39,7 +39,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                 }
             }
 
-            // The lock is taken only while it is still free, so of two prints at once one waits.
+            // The lock is taken only while it is still free, so of two prints at once only one goes on.
             string prt_query = "update TextValTable set TextVal='1' where TextCriteria='prtlk' and TextVal<>'1'";
             if (da.update_method_wo_parameter(prt_query, "text") == 0 && !string.IsNullOrEmpty(prt_stus))
             {
