@@ -15,7 +15,6 @@ using System.Data.OleDb;
 using System.Data.SqlClient;
 using Gios.Pdf;
 using System.Text;
-using System.Web.UI;
 
 public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 {

@@ -8,7 +8,7 @@ namespace ASP {
     
     
     /// <summary>
-    /// usercontrols_gridprintmaster_ascx 的控件声明。
+    /// The print master's view: builds its controls and wires their events.
     /// </summary>
     public class usercontrols_gridprintmaster_ascx : Usercontrols_NewPrintMaster {
         

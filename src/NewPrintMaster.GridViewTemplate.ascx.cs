@@ -8,10 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using FarPoint.Web.Spread;
-using System.Web.UI.WebControls;
-using System.Collections;
 using Gios.Pdf;
-using FarPoint.Web.Spread;
 public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 {
 
