@@ -20,7 +20,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
             DropDownList ddlValue = (DropDownList)grid_Fields.Rows[ik].FindControl("ddlValue");
             TextBox txt_Edit = (TextBox)grid_Fields.Rows[ik].FindControl("txt_Edit");
             string columnname = lbl_fields.Text;
-            columnname = lbl_fields.Text;
             string size = txt_Size.Text;
             string head = ddlHeader.SelectedItem.Text;
             string value = ddlValue.SelectedItem.Text;

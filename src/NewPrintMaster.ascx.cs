@@ -258,7 +258,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
     {
         // Resets a shared flag row. The update does not filter by user or page.
         string updateq = "update TextValTable set TextVal='0' where TextCriteria='prtlk'";
-        int insertupdate2 = da.update_method_wo_parameter(updateq, "text");
+        da.update_method_wo_parameter(updateq, "text");
         pnlforlistbox.Visible = false;
     }
     /// <summary>
@@ -282,7 +282,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         FpFooter.Enabled = false;
         btnok.Enabled = false;
         treeview_spreadfields.Nodes.Clear();
-        fpspreadsample = FpSpread;
         fpspreadsample = FpSpread;
         Chk_sel.Checked = false;
 
@@ -712,7 +711,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
     {
         div_HeaderLed.Visible = true;
         DataTable dtuser = new DataTable();
-        DataTable dtuserinfo = new DataTable();
         DataSet dsload = new DataSet();
 
         DataColumn dfield = new DataColumn();
@@ -740,10 +738,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
         dsload = da.select_method_wo_parameter(sqlload, "Text");
 
         DataTable dtprint = dsload.Tables[0];
-        TextBox txtslvalue = new TextBox();
-        TextBox txtcsvalue = new TextBox();
-        DropDownList ddlh = new DropDownList();
-        DropDownList ddlr = new DropDownList();
 
         grid_Fields.DataSource = dtuser;
         grid_Fields.DataBind();

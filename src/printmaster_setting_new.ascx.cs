@@ -21,7 +21,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
     protected void btnprint_Click(object sender, EventArgs e)
     {
         fpspreadsample = (GridView)Session["grid"];
-        StringBuilder Sb = new StringBuilder();
 
         contentDiv.InnerHtml = "";
 
@@ -409,7 +408,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                     }
                 }
             }
-            int tetet = treeview_spreadfields.Nodes.Count;
 
             if (cash_dynamic_value != "")
             {
@@ -488,7 +486,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                         mphead = new Font("Book Antiqua", 6, FontStyle.Bold);
                         mphead2 = new Font("Book Antiqua", 5, FontStyle.Regular);
                         mphead1 = new Font("Book Antiqua", 5, FontStyle.Bold);
-                        Font mphead_cell = new Font("Book Antiqua", 5, FontStyle.Bold);
                         headerstyle = "height: width: 21cm;height: 29.7cm; border: 0px solid black; margin-left: 5px;margin:0px;page-break-after: always;";
                         printFormat = "<font face=Book Antiqua size=5>";
                         headerspace = 10;
@@ -503,7 +500,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                         mphead = new Font("Book Antiqua", 7, FontStyle.Bold);
                         mphead2 = new Font("Book Antiqua", 6, FontStyle.Regular);
                         mphead1 = new Font("Book Antiqua", 6, FontStyle.Bold);
-                        Font mphead_cell = new Font("Book Antiqua", 6, FontStyle.Bold);
                         headerstyle = "height: width: 21cm;height: 29.7cm; border: 0px solid black; margin-left: 5px;margin:0px;page-break-after: always;";
                         printFormat = "<font face=Book Antiqua size=6>";
                         headerspace = 10;
@@ -533,7 +529,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                         mphead = new Font("Book Antiqua", 10, FontStyle.Bold);
                         mphead2 = new Font("Book Antiqua", 8, FontStyle.Regular);
                         mphead1 = new Font("Book Antiqua", 8, FontStyle.Bold);
-                        Font mphead_cell = new Font("Book Antiqua", 8, FontStyle.Bold);
                         headerstyle = "height: width: 21cm;height: 29.7cm; border: 0px solid black; margin-left: 5px;margin:0px;page-break-after: always;";
                         printFormat = "<font face=Book Antiqua size=10>";
                         headerspace = 10;
@@ -549,7 +544,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                         mphead = new Font("Book Antiqua", 11, FontStyle.Bold);
                         mphead2 = new Font("Book Antiqua", 9, FontStyle.Regular);
                         mphead1 = new Font("Book Antiqua", 9, FontStyle.Bold);
-                        Font mphead_cell = new Font("Book Antiqua", 9, FontStyle.Bold);
                         headerstyle = "height: width: 21cm;height: 29.7cm; border: 0px solid black; margin-left: 5px;margin:0px;page-break-after: always;";
                         printFormat = "<font face=Book Antiqua size=18px>";
                         headerspace = 10;
@@ -561,7 +555,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                         mphead = new Font("Book Antiqua", 18, FontStyle.Bold);
                         mphead2 = new Font("Book Antiqua", 16, FontStyle.Regular);
                         mphead1 = new Font("Book Antiqua", 16, FontStyle.Bold);
-                        Font mphead_cell = new Font("Book Antiqua", 16, FontStyle.Bold);
                         headerstyle = "height: width: 30cm;height: 20cm; border: 0px solid black; margin-left: 5px;margin:0px;page-break-after: always;";
                         printFormat = "<font face=Book Antiqua size=18px>";
                         headerspace = 15;
@@ -608,10 +601,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                         if (header_details_head_Style.GetUpperBound(0) == 1)
                         {
                             mphead2 = new Font(header_details_head_Style[0], Convert.ToInt32(header_details_head_Style[1]), FontStyle.Regular);
-                            string headerstyledetails = "<font family='" + header_details_head_Style[0] + "' size='" + Convert.ToInt32(header_details_head_Style[1]) + "'>";
-                            Font mphead_cell = new Font(header_details_head_Style[0], Convert.ToInt32(header_details_head_Style[1]), FontStyle.Bold);
-                            string headerstylehtml = " font-family:" + header_details_head_Style[0] + ";font-size:" + Convert.ToInt32(header_details_head_Style[1]) + "px;font-weight:bold;";
-                            int spinterval_head = Convert.ToInt32(header_details_head_Style[1]);
                         }
                     }
                     if (headfootSettings.Tables[0].Rows[0]["Foot_Style"].ToString().Trim() != "" && headfootSettings.Tables[0].Rows[0]["Foot_Style"].ToString().Trim() != null)
@@ -620,7 +609,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                         if (footsetting.GetUpperBound(0) == 1)
                         {
                             mphead1 = new Font(footsetting[0], Convert.ToInt32(footsetting[1]), FontStyle.Bold);
-                            string headerstylehtml12 = " font-family:" + footsetting[0] + ";font-size:" + Convert.ToInt32(footsetting[1]) + "px;font-weight:bold;";
                         }
                     }
                 }
@@ -698,7 +686,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     txlspd.Clear();
                                     html.Append("<div style='" + headerstyle + "'>");
                                     html.Append("<table cellspacing='0' cellpadding='3' style='font-family::Book Antiqua;font-size:14px;font-weight:normal;' border='0'>");
-                                    int myHdrFrntSize = 14;
                                     Font myHdrFont = new Font("Book Antiqua", 14, FontStyle.Regular);
                                     string Mod_Name = Convert.ToString(Session["Module"]);
                                     string coll_code = Convert.ToString(Session["collegecode"]);
@@ -1219,11 +1206,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                         }
                                     }
                                 }
-                                bool ishtmlheaderinfor = false;
-                                if (pagesetupsize == "A3")
-                                {
-                                    ishtmlheaderinfor = false;
-                                }
 
                                 string departmentdetails = "";
                                 string header_information113 = "";
@@ -1233,7 +1215,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                 if ((header_information113.Trim() != "") && (header_information113 != null))
                                 {
                                     string[] headerInfo6 = header_information113.Split('@');
-                                    int headerIndex = 0;
                                     report = headerInfo6[0];
                                     for (int i = 0; i <= headerInfo6.GetUpperBound(0); i++)
                                     {
@@ -1421,11 +1402,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                             string strhrow1 = "";
                             string strhrow2 = "";
                             int chkr1 = 0, chkr2 = 0;
-                            int currcolspn = 0;
-                            int start_col = 0;
                             int row1_col = 0;
                             int temprowc = 0;
-                            int rowspanindex = 0;
                             if (chkcolour.Checked == true)
                             {
                                 for (int del_cols = 0; del_cols < row_count_orgi; del_cols++)
@@ -1441,7 +1419,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                             string sincellstring = "";
                             int sincellintpart = 0;
                             Hashtable htabledb1 = new Hashtable();
-                            Boolean sincellintpartcheck = false;
                             string tempncolname = string.Empty;
                             for (int h = 0; h <= splitheader.GetUpperBound(0); h++)
                             {
@@ -1673,7 +1650,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     rowtotalcount = rowtotalcount++;
                                 }
                             }
-                            string clms = "";
                             int tcolappend = 2;
                             string rowheaderwid2 = string.Empty;
                             string headalign = string.Empty;
@@ -1757,13 +1733,11 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                 }
                                                 else if (htsubsplt.ContainsKey(Convert.ToString(rowindex + "$" + c)))
                                                 {
-                                                    string d218 = Convert.ToString(rowindex + "$" + c);
                                                     string aligrow = htsubsplt[rowindex + "$" + c].ToString();
                                                     html.Append("<th  rowspan=" + rowcountformember + " width='" + rowheaderwid2 + "%' align='" + aligrow + "'>");
                                                 }
                                                 else if (htindspspt.ContainsKey(Convert.ToString(rowindex + "$" + c)))
                                                 {
-                                                    string d218 = Convert.ToString(rowindex + "$" + c);
                                                     string Hedallpart = htindspspt[rowindex + "$" + c].ToString();
                                                     html.Append("<th  rowspan=" + rowcountformember + " width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                 }
@@ -1803,13 +1777,11 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     }
                                                     else if (htsubsplt.ContainsKey(Convert.ToString(rowindex + "$" + c)))
                                                     {
-                                                        string d218 = Convert.ToString(rowindex + "$" + c);
                                                         string aligrow = htsubsplt[rowindex + "$" + c].ToString();
                                                         html.Append("<th  colspan=" + colspanrow + " width='" + rowheaderwid2 + "%' align='" + aligrow + "'>");
                                                     }
                                                     else if (htindspspt.ContainsKey(Convert.ToString(rowindex + "$" + c)))
                                                     {
-                                                        string d218 = Convert.ToString(rowindex + "$" + c);
                                                         string Hedallpart = htindspspt[rowindex + "$" + c].ToString();
                                                         html.Append("<th  colspan=" + colspanrow + " width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                     }
@@ -1848,13 +1820,11 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     }
                                                     else if (htsubsplt.ContainsKey(Convert.ToString(rowindex + "$" + c)))
                                                     {
-                                                        string d218 = Convert.ToString(rowindex + "$" + c);
                                                         string aligrow = htsubsplt[rowindex + "$" + c].ToString();
                                                         html.Append("<th  colspan=" + coulmncountformember + " width='" + rowheaderwid2 + "%' align='" + aligrow + "'>");
                                                     }
                                                     else if (htindspspt.ContainsKey(Convert.ToString(rowindex + "$" + c)))
                                                     {
-                                                        string d218 = Convert.ToString(rowindex + "$" + c);
                                                         string Hedallpart = htindspspt[rowindex + "$" + c].ToString();
                                                         html.Append("<th  colspan=" + coulmncountformember + " width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                     }
@@ -1892,7 +1862,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                             if (htcolsplt.ContainsKey(c))
                                                             {
-                                                                string d218 = Convert.ToString(c);
                                                                 string Hedallpart = htcolsplt[c].ToString();
                                                                 html.Append("<th width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                             }
@@ -1915,7 +1884,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             int coulmncountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].ColumnSpan);
                                                             if (htcolsplt.ContainsKey(Convert.ToString(c)))
                                                             {
-                                                                string d218 = Convert.ToString(c);
                                                                 string Hedallpart = htcolsplt[c].ToString();
                                                                 html.Append("<th width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                             }
@@ -1935,7 +1903,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                             if (htcolsplt.ContainsKey(c))
                                                             {
-                                                                string d218 = Convert.ToString(c);
                                                                 string Hedallpart = htcolsplt[c].ToString();
                                                                 html.Append("<th width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                             }
@@ -1956,7 +1923,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                             if (htcolsplt.ContainsKey(c))
                                                             {
-                                                                string d218 = Convert.ToString(c);
                                                                 string Hedallpart = htcolsplt[c].ToString();
                                                                 html.Append("<th width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                             }
@@ -1977,7 +1943,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 
                                                         if (htcolsplt.ContainsKey(c))
                                                         {
-                                                            string d218 = Convert.ToString(c);
                                                             string Hedallpart = htcolsplt[c].ToString();
                                                             html.Append("<th width='" + rowheaderwid2 + "%' align='" + Hedallpart + "'>");
                                                         }
@@ -2194,7 +2159,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     {
                                         if (portraitlandscape == false)
                                         {
-                                            if ((int)(tablewidth) > 1670 || chkfitpaper.Checked == true)
+                                            if (tablewidth > 1670 || chkfitpaper.Checked == true)
                                             {
                                                 pdftablepage = printtbl.CreateTablePage(new PdfArea(document, 10, get_pdf_position_height, 1670, 251561165));
                                             }
@@ -2207,7 +2172,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                         }
                                         else
                                         {
-                                            if ((int)(tablewidth) > 1150 || chkfitpaper.Checked == true)
+                                            if (tablewidth > 1150 || chkfitpaper.Checked == true)
                                             {
                                                 pdftablepage = printtbl.CreateTablePage(new PdfArea(document, 10, get_pdf_position_height, 1150, 1500));
                                             }
@@ -2221,7 +2186,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     }
                                     else
                                     {
-                                        if ((int)(tablewidth) > 825 || chkfitpaper.Checked == true)
+                                        if (tablewidth > 825 || chkfitpaper.Checked == true)
                                         {
                                             pdftablepage = printtbl.CreateTablePage(new PdfArea(document, 10, get_pdf_position_height, 825, 1000));
                                         }
@@ -2240,7 +2205,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     {
                                         if (portraitlandscape == false)
                                         {
-                                            if ((int)(tablewidth) > 1670 || chkfitpaper.Checked == true)
+                                            if (tablewidth > 1670 || chkfitpaper.Checked == true)
                                             {
                                                 pdftablepage = printtbl.CreateTablePage(new PdfArea(document, 10, 60, 1670, 1100));
                                             }
@@ -2253,7 +2218,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                         }
                                         else
                                         {
-                                            if ((int)(tablewidth) > 1150 || chkfitpaper.Checked == true)
+                                            if (tablewidth > 1150 || chkfitpaper.Checked == true)
                                             {
                                                 pdftablepage = printtbl.CreateTablePage(new PdfArea(document, 10, 60, 1150, 1500));
                                             }
@@ -2269,7 +2234,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     {
                                         if (portraitlandscape == false)
                                         {
-                                            if ((int)(tablewidth) > 825 || chkfitpaper.Checked == true)
+                                            if (tablewidth > 825 || chkfitpaper.Checked == true)
                                             {
                                                 pdftablepage = printtbl.CreateTablePage(new PdfArea(document, 10, 75, 825, 1000));
                                             }
@@ -2282,7 +2247,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                         }
                                         else
                                         {
-                                            if ((int)(tablewidth) > 825 || chkfitpaper.Checked == true)
+                                            if (tablewidth > 825 || chkfitpaper.Checked == true)
                                             {
                                                 pdftablepage = printtbl.CreateTablePage(new PdfArea(document, 10, 25, 825, 1000));
                                             }
@@ -2311,7 +2276,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     int intsize = 50;
                                     int stmpsc = 0;
                                     MemoryStream stream1 = new MemoryStream();
-                                    SqlCommand sqlcmms = new SqlCommand();
                                     string visitors6 = da.GetFunction("Select footer from tbl_print_master_settings where page_name='" + Session["Pagename"].ToString() + "' and usercode='" + Convert.ToString(Session["user_code"]) + "'");
                                     if (visitors6.Trim() != "" && visitors6 != "0" && visitors6 != null)
                                     {
@@ -2482,7 +2446,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             {
                                                                                 finbatchyear = fsarratostrig[0].ToString();
                                                                                 degreecode = fsarratostrig[1].ToString();
-                                                                                string secll = fsarratostrig[2].ToString();
                                                                                 semval = fsarratostrig[3].ToString();
 
                                                                                 degreecode = da.GetFunction("select d.Degree_Code from Degree d,Department de,course  c where d.Dept_Code=de.Dept_Code and d.Course_Id=c.Course_Id and d.college_code=de.college_code and c.college_code=de.college_code and c.Course_Name='" + fsarratostrig[1].ToString() + "' and de.Dept_Name='" + fsarratostrig[2].ToString() + "'");
@@ -2585,7 +2548,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             {
                                                                                 finbatchyear = fsarratostrig[0].ToString();
                                                                                 degreecode = fsarratostrig[1].ToString();
-                                                                                string secll = fsarratostrig[2].ToString();
                                                                                 semval = fsarratostrig[3].ToString();
 
                                                                                 degreecode = da.GetFunction("select d.Degree_Code from Degree d,Department de,course  c where d.Dept_Code=de.Dept_Code and d.Course_Id=c.Course_Id and d.college_code=de.college_code and c.college_code=de.college_code and c.Course_Name='" + fsarratostrig[1].ToString() + "' and de.Dept_Name='" + fsarratostrig[2].ToString() + "'");
@@ -2687,7 +2649,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             if (fsarratostrig.GetUpperBound(0) >= 3)
                                                                             {
                                                                                 finbatchyear = fsarratostrig[0].ToString();
-                                                                                string secll = fsarratostrig[2].ToString();
                                                                                 semval = fsarratostrig[3].ToString();
 
                                                                                 degreecode = da.GetFunction("select d.Degree_Code from Degree d,Department de,course  c where d.Dept_Code=de.Dept_Code and d.Course_Id=c.Course_Id and d.college_code=de.college_code and c.college_code=de.college_code and c.Course_Name='" + fsarratostrig[1].ToString() + "' and de.Dept_Name='" + fsarratostrig[2].ToString() + "'");
@@ -2845,7 +2806,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             {
                                                                                 finbatchyear = fsarratostrig[0].ToString();
                                                                                 degreecode = fsarratostrig[1].ToString();
-                                                                                string secll = fsarratostrig[2].ToString();
                                                                                 semval = fsarratostrig[3].ToString();
 
                                                                                 degreecode = da.GetFunction("select d.Degree_Code from Degree d,Department de,course  c where d.Dept_Code=de.Dept_Code and d.Course_Id=c.Course_Id and d.college_code=de.college_code and c.college_code=de.college_code and c.Course_Name='" + fsarratostrig[1].ToString() + "' and de.Dept_Name='" + fsarratostrig[2].ToString() + "'");
@@ -2934,7 +2894,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             {
                                                                                 finbatchyear = fsarratostrig[0].ToString();
                                                                                 degreecode = fsarratostrig[1].ToString();
-                                                                                string secll = fsarratostrig[2].ToString();
                                                                                 semval = fsarratostrig[3].ToString();
 
                                                                                 degreecode = da.GetFunction("select d.Degree_Code from Degree d,Department de,course  c where d.Dept_Code=de.Dept_Code and d.Course_Id=c.Course_Id and d.college_code=de.college_code and c.college_code=de.college_code and c.Course_Name='" + fsarratostrig[1].ToString() + "' and de.Dept_Name='" + fsarratostrig[2].ToString() + "'");
@@ -3022,7 +2981,6 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             if (fsarratostrig.GetUpperBound(0) >= 3)
                                                                             {
                                                                                 finbatchyear = fsarratostrig[0].ToString();
-                                                                                string secll = fsarratostrig[2].ToString();
                                                                                 semval = fsarratostrig[3].ToString();
 
                                                                                 degreecode = da.GetFunction("select d.Degree_Code from Degree d,Department de,course  c where d.Dept_Code=de.Dept_Code and d.Course_Id=c.Course_Id and d.college_code=de.college_code and c.college_code=de.college_code and c.Course_Name='" + fsarratostrig[1].ToString() + "' and de.Dept_Name='" + fsarratostrig[2].ToString() + "'");
