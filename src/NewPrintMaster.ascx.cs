@@ -448,25 +448,25 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                 chkuncheck++; int chengecountnodecount = 0; int chengesetcountcount = 0;
                 for (int j = 0; j < nodevalue.Length; j++)
                 {
-                    string usercode = Convert.ToString(nodevalue[j]);
-                    if (usercode == treeview_spreadfields.Nodes[i].Text)
+                    string savedfield = Convert.ToString(nodevalue[j]);
+                    if (savedfield == treeview_spreadfields.Nodes[i].Text)
                     {
                         treeview_spreadfields.Nodes[i].Checked = true;
                         chkselect++;
                     }
-                    else if (usercode.Contains("^"))
+                    else if (savedfield.Contains("^"))
                     {
                         // A parent is checked only when all of its children were matched. The same
                         // goes for a child and its grandchildren.
-                        if (usercode.Split('^')[0] == treeview_spreadfields.Nodes[i].Text)
+                        if (savedfield.Split('^')[0] == treeview_spreadfields.Nodes[i].Text)
                         {
                             int subnodecoutint = 0;
                             Int32.TryParse(Convert.ToString(treeview_spreadfields.Nodes[i].ChildNodes.Count), out subnodecoutint);
                             for (int subnodecheck = 0; subnodecheck < treeview_spreadfields.Nodes[i].ChildNodes.Count; subnodecheck++)
                             {
-                                if (usercode.Contains("@"))
+                                if (savedfield.Contains("@"))
                                 {
-                                    string chengechildvalue = usercode.Split('@')[0];
+                                    string chengechildvalue = savedfield.Split('@')[0];
                                     if (chengechildvalue.Split('^')[1] == treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].Text)
                                     {
                                         int chengesetchildint = 0;
@@ -474,7 +474,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
 
                                         for (int chengechildcheck = 0; chengechildcheck < treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].ChildNodes.Count; chengechildcheck++)
                                         {
-                                            if (usercode.Split('@')[1] == treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].ChildNodes[chengechildcheck].Text)
+                                            if (savedfield.Split('@')[1] == treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].ChildNodes[chengechildcheck].Text)
                                             {
                                                 treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].ChildNodes[chengechildcheck].Checked = true;
                                             }
@@ -490,7 +490,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                 }
                                 else
                                 {
-                                    if (usercode.Split('^')[1] == treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].Text)
+                                    if (savedfield.Split('^')[1] == treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].Text)
                                     {
                                         treeview_spreadfields.Nodes[i].ChildNodes[subnodecheck].Checked = true;
                                         chengecountnodecount++;

@@ -597,10 +597,10 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                     }
                     if (headfootSettings.Tables[0].Rows[0]["Body_Style"].ToString().Trim() != "" && headfootSettings.Tables[0].Rows[0]["Body_Style"].ToString().Trim() != null)
                     {
-                        string[] header_details_head_Style = headfootSettings.Tables[0].Rows[0]["Body_Style"].ToString().Trim().Split(',');
-                        if (header_details_head_Style.GetUpperBound(0) == 1)
+                        string[] bodystyle = headfootSettings.Tables[0].Rows[0]["Body_Style"].ToString().Trim().Split(',');
+                        if (bodystyle.GetUpperBound(0) == 1)
                         {
-                            mphead2 = new Font(header_details_head_Style[0], Convert.ToInt32(header_details_head_Style[1]), FontStyle.Regular);
+                            mphead2 = new Font(bodystyle[0], Convert.ToInt32(bodystyle[1]), FontStyle.Regular);
                         }
                     }
                     if (headfootSettings.Tables[0].Rows[0]["Foot_Style"].ToString().Trim() != "" && headfootSettings.Tables[0].Rows[0]["Foot_Style"].ToString().Trim() != null)
@@ -1411,7 +1411,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     printtbl.Rows[del_cols].SetColors(System.Drawing.Color.Black, System.Drawing.Color.AliceBlue);
                                 }
                             }
-                            Boolean ysgot = false;
+                            Boolean groupcounting = false;
                             int printchkrow = 0;
                             Hashtable manage = new Hashtable();
                             Hashtable mv = new Hashtable();
@@ -1441,44 +1441,41 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                 int string_length_head = 0;
                                 int temp_string_length_head = 0;
                                 string header_stringvalue_col = splitheader[h].ToString();
-                                if (System.Linq.Enumerable.Contains(header_stringvalue_col, '^'))
+                                if (header_stringvalue_col.Contains('^'))
                                 {
-                                    ysgot = true;
-                                    string s1 = header_stringvalue_col;
-                                    string s2 = s1.Split('^')[0];
-                                    string s3 = header_stringvalue_col;
-                                    nosforsinglecell = Convert.ToInt32(s3.Split('&')[1]);
+                                    groupcounting = true;
+                                    string parentname = header_stringvalue_col.Split('^')[0];
+                                    nosforsinglecell = Convert.ToInt32(header_stringvalue_col.Split('&')[1]);
                                     if (sincellstring == "")
                                     {
                                         sincellstring = Convert.ToString(nosforsinglecell);
                                     }
                                     if (tempncolname != "")
                                     {
-                                        if (tempncolname == s2)
+                                        if (tempncolname == parentname)
                                             sincellintpart++;
                                         else
                                         {
                                             htabledb1.Add(sincellstring, sincellintpart);
-                                            tempncolname = s2;
+                                            tempncolname = parentname;
                                             sincellintpart = 1;
-                                            string s4 = header_stringvalue_col;
-                                            sincellstring = Convert.ToString(s4.Split('&')[1]);
+                                            sincellstring = Convert.ToString(header_stringvalue_col.Split('&')[1]);
                                         }
                                     }
                                     else
                                     {
-                                        tempncolname = s2;
+                                        tempncolname = parentname;
                                         sincellintpart++;
                                     }
                                 }
                                 else
                                 {
-                                    if (ysgot == true)
+                                    if (groupcounting == true)
                                     {
                                         htabledb1.Add(sincellstring, sincellintpart);
                                         tempncolname = "";
                                         sincellintpart = 0;
-                                        ysgot = false;
+                                        groupcounting = false;
                                         sincellstring = "";
                                     }
                                 }
@@ -1675,7 +1672,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     html.Append(snoset);
                                     html.Append("</td>");
                                 }
-                                String Rmre1 = string.Empty;
+                                String headertext = string.Empty;
                                 int spanrmemberset = fpspreadsample.Rows[0].Cells[0].RowSpan;
                                 for (int c = 0; c < fpspreadsample.Rows[rowindex].Cells.Count; c++)
                                 {
@@ -1683,17 +1680,17 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     {
                                         if ((fpspreadsample.Rows[0].Cells[c].Visible == true))
                                         {
-                                            Rmre1 = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                            headertext = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                         }
                                     }
                                     else
                                     {
                                         if ((fpspreadsample.Rows[0].Cells[c].Visible == true))
                                         {
-                                            Rmre1 = fpspreadsample.Rows[0].Cells[c].Text;
+                                            headertext = fpspreadsample.Rows[0].Cells[c].Text;
                                         }
                                     }
-                                    string columnkey = Rmre1.Replace("'", "''");
+                                    string columnkey = headertext.Replace("'", "''");
                                     string edittext = string.Empty;
                                     if (spanrmemberset == 1)
                                     {
@@ -1726,7 +1723,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                         {
                                             if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                             {
-                                                string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                 if (chkcolour.Checked == true)
                                                 {
                                                     html.Append("<th style=background-color:#0CA6CA rowspan=" + row_count_orgi + ">");
@@ -1746,16 +1743,16 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     html.Append("<th  rowspan=" + rowcountformember + " width='" + rowheaderwid2 + "%'>");
                                                 }
 
-                                                if (changedheader2.Contains(Rmre1))
+                                                if (changedheader2.Contains(headertext))
                                                 {
                                                     if (edittext != "")
                                                         html.Append(edittext);
                                                     else
-                                                        html.Append(yourValue);
+                                                        html.Append(cellvalue);
                                                 }
                                                 else
                                                 {
-                                                    html.Append(yourValue);
+                                                    html.Append(cellvalue);
                                                 }
                                                 html.Append("</th>");
                                             }
@@ -1770,7 +1767,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                             {
                                                 if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                 {
-                                                    string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                    string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                     if (chkcolour.Checked == true)
                                                     {
                                                         html.Append("<th style=background-color:#0CA6CA colspan=" + chkr1 + " align='" + headalign + "'>");
@@ -1790,16 +1787,16 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                         html.Append("<th  colspan=" + colspanrow + " width='" + rowheaderwid2 + "%'>");
                                                     }
 
-                                                    if (changedheader2.Contains(Rmre1))
+                                                    if (changedheader2.Contains(headertext))
                                                     {
                                                         if (edittext != "")
                                                             html.Append(edittext);
                                                         else
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                     }
                                                     else
                                                     {
-                                                        html.Append(yourValue);
+                                                        html.Append(cellvalue);
                                                     }
                                                     html.Append("</th>");
                                                 }
@@ -1813,7 +1810,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                             {
                                                 if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                 {
-                                                    string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                    string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                     if (chkcolour.Checked == true)
                                                     {
                                                         html.Append("<th style=background-color:#0CA6CA colspan=" + chkr1 + " align='" + headalign + "'>");
@@ -1834,16 +1831,16 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     }
 
 
-                                                    if (changedheader2.Contains(Rmre1))
+                                                    if (changedheader2.Contains(headertext))
                                                     {
                                                         if (edittext != "")
                                                             html.Append(edittext);
                                                         else
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                     }
                                                     else
                                                     {
-                                                        html.Append(yourValue);
+                                                        html.Append(cellvalue);
                                                     }
                                                     html.Append("</th>");
                                                 }
@@ -1853,13 +1850,13 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                         {
                                             if (spanrmemberset > 1)
                                             {
-                                                if (manage.ContainsKey(Rmre1))
+                                                if (manage.ContainsKey(headertext))
                                                 {
-                                                    if (changedheader2.Contains(Rmre1))
+                                                    if (changedheader2.Contains(headertext))
                                                     {
                                                         if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                         {
-                                                            string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                            string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                             if (htcolsplt.ContainsKey(c))
                                                             {
                                                                 string Hedallpart = htcolsplt[c].ToString();
@@ -1871,7 +1868,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             if (edittext != "")
                                                                 html.Append(edittext);
                                                             else
-                                                                html.Append(yourValue);
+                                                                html.Append(cellvalue);
                                                             html.Append("</th>");
                                                         }
                                                     }
@@ -1879,7 +1876,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     {
                                                         if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                         {
-                                                            string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                            string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                             int rowcountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].RowSpan);
                                                             int coulmncountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].ColumnSpan);
                                                             if (htcolsplt.ContainsKey(Convert.ToString(c)))
@@ -1889,18 +1886,18 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             }
                                                             else
                                                                 html.Append("<th width='" + rowheaderwid2 + "%'>");
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                             html.Append("</th>");
                                                         }
                                                     }
                                                 }
-                                                else if (mv.Contains(Rmre1))
+                                                else if (mv.Contains(headertext))
                                                 {
-                                                    if (changedheader2.Contains(Rmre1))
+                                                    if (changedheader2.Contains(headertext))
                                                     {
                                                         if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                         {
-                                                            string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                            string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                             if (htcolsplt.ContainsKey(c))
                                                             {
                                                                 string Hedallpart = htcolsplt[c].ToString();
@@ -1912,7 +1909,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             if (edittext != "")
                                                                 html.Append(edittext);
                                                             else
-                                                                html.Append(yourValue);
+                                                                html.Append(cellvalue);
                                                             html.Append("</th>");
                                                         }
                                                     }
@@ -1920,7 +1917,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     {
                                                         if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                         {
-                                                            string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                            string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                             if (htcolsplt.ContainsKey(c))
                                                             {
                                                                 string Hedallpart = htcolsplt[c].ToString();
@@ -1928,16 +1925,16 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                             }
                                                             else
                                                                 html.Append("<th width='" + rowheaderwid2 + "%'>");
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                             html.Append("</th>");
                                                         }
                                                     }
                                                 }
-                                                else if (!Rmre1.Contains("&nbsp;"))
+                                                else if (!headertext.Contains("&nbsp;"))
                                                 {
                                                     if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                     {
-                                                        string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                        string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                         int rowcountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].RowSpan);
                                                         int coulmncountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].ColumnSpan);
 
@@ -1948,7 +1945,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                         }
                                                         else
                                                             html.Append("<th width='" + rowheaderwid2 + "%'>");
-                                                        html.Append(yourValue);
+                                                        html.Append(cellvalue);
                                                         html.Append("</th>");
                                                     }
                                                 }
@@ -1956,7 +1953,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                 {
                                                     if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                     {
-                                                        string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                        string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                         int rowcountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].RowSpan);
                                                         int coulmncountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].ColumnSpan);
                                                         if (htcolsplt.ContainsKey(c))
@@ -1967,30 +1964,30 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                         }
                                                         else
                                                             html.Append("<th width='" + rowheaderwid2 + "%'>");
-                                                        if (changedheader2.Contains(Rmre1))
+                                                        if (changedheader2.Contains(headertext))
                                                         {
                                                             html.Append(edittext);
                                                         }
                                                         else
                                                         {
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                         }
                                                         html.Append("</th>");
                                                     }
                                                 }
                                             }
-                                            else if (manage.ContainsKey(Rmre1))
+                                            else if (manage.ContainsKey(headertext))
                                             {
-                                                if (changedheader2.Contains(Rmre1))
+                                                if (changedheader2.Contains(headertext))
                                                 {
                                                     if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                     {
-                                                        string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                        string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                         html.Append("<th width='" + rowheaderwid2 + "%' align='" + valalign + "'>");
                                                         if (edittext != "")
                                                             html.Append(edittext);
                                                         else
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                         html.Append("</th>");
                                                     }
                                                 }
@@ -1998,25 +1995,25 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                 {
                                                     if (fpspreadsample.Rows[rowindex].Cells[c].Visible == true)
                                                     {
-                                                        string yourValue = fpspreadsample.Rows[rowindex].Cells[c].Text;
+                                                        string cellvalue = fpspreadsample.Rows[rowindex].Cells[c].Text;
                                                         int rowcountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].RowSpan);
                                                         int coulmncountformemberinnercool = Convert.ToInt32(fpspreadsample.Rows[rowindex].Cells[c].ColumnSpan);
                                                         if (rowcountformemberinnercool > 0)
                                                         {
                                                             html.Append("<th rowspan=" + rowcountformemberinnercool + " width='" + rowheaderwid2 + "%' align='" + valalign + "'>");
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                             html.Append("</th>");
                                                         }
                                                         else if (coulmncountformemberinnercool > 0)
                                                         {
                                                             html.Append("<th  colspan=" + coulmncountformemberinnercool + " width='" + rowheaderwid2 + "%' align='" + valalign + "'>");
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                             html.Append("</th>");
                                                         }
                                                         else
                                                         {
                                                             html.Append("<th width='" + rowheaderwid2 + "%' align='" + valalign + "'>");
-                                                            html.Append(yourValue);
+                                                            html.Append(cellvalue);
                                                             html.Append("</th>");
                                                         }
                                                     }
@@ -2031,10 +2028,10 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                             isfooter = true;
                             if (isfooter == true)
                             {
-                                string visitors = da.GetFunction("Select footer from tbl_print_master_settings where page_name='" + Session["Pagename"].ToString() + "' and usercode='" + Convert.ToString(Session["user_code"]) + "'");
-                                if (visitors.Trim() != "" && visitors != "0" && visitors != null)
+                                string footersetting = da.GetFunction("Select footer from tbl_print_master_settings where page_name='" + Session["Pagename"].ToString() + "' and usercode='" + Convert.ToString(Session["user_code"]) + "'");
+                                if (footersetting.Trim() != "" && footersetting != "0" && footersetting != null)
                                 {
-                                    string[] headerInfo6f = visitors.Split('^');
+                                    string[] headerInfo6f = footersetting.Split('^');
                                     if (headerInfo6f.GetUpperBound(0) >= 0)
                                     {
                                         for (int strHead6f = 0; strHead6f <= headerInfo6f.GetUpperBound(0); strHead6f++)
@@ -2276,10 +2273,10 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                     int intsize = 50;
                                     int stmpsc = 0;
                                     MemoryStream stream1 = new MemoryStream();
-                                    string visitors6 = da.GetFunction("Select footer from tbl_print_master_settings where page_name='" + Session["Pagename"].ToString() + "' and usercode='" + Convert.ToString(Session["user_code"]) + "'");
-                                    if (visitors6.Trim() != "" && visitors6 != "0" && visitors6 != null)
+                                    string footersetting = da.GetFunction("Select footer from tbl_print_master_settings where page_name='" + Session["Pagename"].ToString() + "' and usercode='" + Convert.ToString(Session["user_code"]) + "'");
+                                    if (footersetting.Trim() != "" && footersetting != "0" && footersetting != null)
                                     {
-                                        string[] headerInfo6f = visitors6.Split('^');
+                                        string[] headerInfo6f = footersetting.Split('^');
                                         if (chkcollege.Items[10].Selected == true)
                                         {
                                             if (headerInfo6f.GetUpperBound(0) > 0)
@@ -2398,7 +2395,7 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     space1 = space1 + space1;
                                                 }
                                                 get_pdf_position_height = Convert.ToInt32(get_pdf_position_height) + space1 + space1;
-                                                string visitors5 = headerInfo7f[0].ToString();
+                                                string footertext = headerInfo7f[0].ToString();
                                                 if (pagesetupsize != "A3")
                                                 {
                                                     if (portraitlandscape == true)
@@ -2429,10 +2426,10 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                 {
                                                     try
                                                     {
-                                                        string[] seperatefooter = visitors5.Split(' ');
-                                                        for (int foo = 0; foo <= seperatefooter.GetUpperBound(0); foo++)
+                                                        string[] seperatefooter = footertext.Split(' ');
+                                                        for (int wordindex = 0; wordindex <= seperatefooter.GetUpperBound(0); wordindex++)
                                                         {
-                                                            string footerval1 = seperatefooter[foo].ToString();
+                                                            string footerval1 = seperatefooter[wordindex].ToString();
                                                             try
                                                             {
                                                                 if (footerval1.ToLower().Trim() == "hod" || footerval1.ToLower().Trim() == "head")
@@ -2487,8 +2484,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                             {
                                                                                 isfooterSign = true;
-                                                                                PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                                page.Add(QLR3, stmpsc, space, position);
+                                                                                PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                                page.Add(signimage, stmpsc, space, position);
                                                                             }
                                                                         }
                                                                     }
@@ -2526,8 +2523,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                         if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                         {
                                                                             isfooterSign = true;
-                                                                            PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                            page.Add(QLR3, stmpsc, space, position);
+                                                                            PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                            page.Add(signimage, stmpsc, space, position);
                                                                         }
                                                                     }
                                                                 }
@@ -2589,8 +2586,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                             {
                                                                                 isfooterSign = true;
-                                                                                PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                                page.Add(QLR3, stmpsc, space, position);
+                                                                                PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                                page.Add(signimage, stmpsc, space, position);
                                                                             }
                                                                         }
                                                                     }
@@ -2628,8 +2625,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                         if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                         {
                                                                             isfooterSign = true;
-                                                                            PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                            page.Add(QLR3, stmpsc, space, position);
+                                                                            PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                            page.Add(signimage, stmpsc, space, position);
                                                                         }
                                                                     }
                                                                 }
@@ -2690,8 +2687,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                             {
                                                                                 isfooterSign = true;
-                                                                                PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                                page.Add(QLR3, stmpsc, space, position);
+                                                                                PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                                page.Add(signimage, stmpsc, space, position);
                                                                             }
                                                                         }
                                                                     }
@@ -2719,31 +2716,31 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                 }
                                                 if (pagesetupsize != "A3")
                                                 {
-                                                    PdfTextArea pdfHeader2 = new PdfTextArea(mphead1, System.Drawing.Color.Black, new PdfArea(document, 0, get_pdf_position_height, 800, 50), ContentAlignment.MiddleCenter, visitors5);
+                                                    PdfTextArea pdfHeader2 = new PdfTextArea(mphead1, System.Drawing.Color.Black, new PdfArea(document, 0, get_pdf_position_height, 800, 50), ContentAlignment.MiddleCenter, footertext);
                                                     page.Add(pdfHeader2);
                                                     html.Append("</div>");
                                                     html.Append("<div>");
-                                                    html.Append(visitors5);
+                                                    html.Append(footertext);
                                                     html.Append("</div>");
                                                 }
                                                 else
                                                 {
                                                     if (portraitlandscape == true)
                                                     {
-                                                        PdfTextArea pdfHeader2 = new PdfTextArea(mphead1, System.Drawing.Color.Black, new PdfArea(document, 0, get_pdf_position_height, 1150, 50), ContentAlignment.MiddleCenter, visitors5);
+                                                        PdfTextArea pdfHeader2 = new PdfTextArea(mphead1, System.Drawing.Color.Black, new PdfArea(document, 0, get_pdf_position_height, 1150, 50), ContentAlignment.MiddleCenter, footertext);
                                                         page.Add(pdfHeader2);
                                                         html.Append("</div>");
                                                         html.Append("<div>");
-                                                        html.Append(visitors5);
+                                                        html.Append(footertext);
                                                         html.Append("</div>");
                                                     }
                                                     else
                                                     {
-                                                        PdfTextArea pdfHeader2 = new PdfTextArea(mphead1, System.Drawing.Color.Black, new PdfArea(document, 0, get_pdf_position_height, 1600, 50), ContentAlignment.MiddleCenter, visitors5);
+                                                        PdfTextArea pdfHeader2 = new PdfTextArea(mphead1, System.Drawing.Color.Black, new PdfArea(document, 0, get_pdf_position_height, 1600, 50), ContentAlignment.MiddleCenter, footertext);
                                                         page.Add(pdfHeader2);
                                                         html.Append("</div>");
                                                         html.Append("<div>");
-                                                        html.Append(visitors5);
+                                                        html.Append(footertext);
                                                         html.Append("</div>");
                                                     }
                                                 }
@@ -2792,9 +2789,9 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                     {
                                                         if (chkcollege.Items[10].Selected == true)
                                                         {
-                                                            for (int foo = 0; foo <= seperatefooter.GetUpperBound(0); foo++)
+                                                            for (int wordindex = 0; wordindex <= seperatefooter.GetUpperBound(0); wordindex++)
                                                             {
-                                                                string footerval1 = seperatefooter[foo].ToString();
+                                                                string footerval1 = seperatefooter[wordindex].ToString();
                                                                 if (footerval1.ToLower().Trim() == "hod" || footerval1.ToLower().Trim() == "head")
                                                                 {
                                                                     if (degreecode.Trim() == "" || degreecode == null || degreecode == "0")
@@ -2846,8 +2843,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             }
                                                                             if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                             {
-                                                                                PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                                page.Add(QLR3, stmpsc, space, position);
+                                                                                PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                                page.Add(signimage, stmpsc, space, position);
                                                                             }
                                                                         }
                                                                     }
@@ -2878,8 +2875,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                         }
                                                                         if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                         {
-                                                                            PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                            page.Add(QLR3, stmpsc, space, position);
+                                                                            PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                            page.Add(signimage, stmpsc, space, position);
                                                                         }
                                                                     }
                                                                 }
@@ -2934,8 +2931,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             }
                                                                             if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                             {
-                                                                                PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                                page.Add(QLR3, stmpsc, space, position);
+                                                                                PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                                page.Add(signimage, stmpsc, space, position);
                                                                             }
                                                                         }
                                                                     }
@@ -2966,8 +2963,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                         }
                                                                         if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                         {
-                                                                            PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                            page.Add(QLR3, stmpsc, space, position);
+                                                                            PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                            page.Add(signimage, stmpsc, space, position);
                                                                         }
                                                                     }
                                                                 }
@@ -3021,8 +3018,8 @@ public partial class Usercontrols_NewPrintMaster : System.Web.UI.UserControl
                                                                             }
                                                                             if (File.Exists(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg")))
                                                                             {
-                                                                                PdfImage QLR3 = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
-                                                                                page.Add(QLR3, stmpsc, space, position);
+                                                                                PdfImage signimage = document.NewImage(System.Web.HttpContext.Current.Server.MapPath(@"~/college/" + staffcode1 + ".jpeg"));
+                                                                                page.Add(signimage, stmpsc, space, position);
                                                                             }
                                                                         }
                                                                     }
