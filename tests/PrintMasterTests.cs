@@ -6,7 +6,7 @@ using NUnit.Framework;
 
 namespace Enterprise.Tests
 {
-    /// <summary>The print master's jobs, each started from the report page of the running site.</summary>
+    /// <summary>The print master's tests, each started from the report page of the running site.</summary>
     [TestFixture]
     [NonParallelizable]
     public class PrintMasterTests

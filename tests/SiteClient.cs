@@ -226,7 +226,7 @@ namespace Enterprise.Tests
         }
     }
 
-    /// <summary>The site's database, for setting up and checking the rows the jobs read and write.</summary>
+    /// <summary>The site's database, for setting up and checking the rows the controls read and write.</summary>
     public static class Database
     {
         private const string ConnectionString = "Host=127.0.0.1;Port=55432;Database=enterprise;Username=postgres";
