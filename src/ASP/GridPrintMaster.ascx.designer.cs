@@ -12,7 +12,7 @@ namespace ASP {
     /// </summary>
     public class usercontrols_gridprintmaster_ascx : Usercontrols_NewPrintMaster {
         
-        private const string LayoutFont = "Book Antoqua";
+        private const string LayoutFont = "Book Antiqua";
         
         private const string PanelBreak = "\r\n            ";
         
